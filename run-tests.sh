@@ -1,0 +1,6 @@
+#!/usr/bin/env bash
+# Builds and runs every test from a clean checkout: see README.
+source "$(dirname "$0")/scripts/setup.sh"
+fresh_db lanlevik_test
+export LANLEVIK_DB="Server=localhost;User ID=lanlevik;Password=lanlevik;Database=lanlevik_test"
+dotnet test tests/tests.csproj
