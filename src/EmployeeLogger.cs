@@ -40,6 +40,12 @@ namespace LanleVik
         #endregion
 
         /// <summary>
+        /// For Json.NET, which fills the properties when Deserialize reads a record back.
+        /// </summary>
+        [JsonConstructor]
+        private EmployeeLogger() { }
+
+        /// <summary>
         /// Constructor which takes an IEmployee Object
         /// and store all data in a object type Employee Logger
         /// </summary>

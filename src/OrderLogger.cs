@@ -19,7 +19,7 @@ namespace LanleVik
         /// <summary>
         /// Representation for order'd reference
         /// </summary>
-        [JsonProperty("reference ")]
+        [JsonProperty("reference")]
         public string Reference { get; private set; }
         /// <summary>
         /// The Specify Message tha will
@@ -27,6 +27,12 @@ namespace LanleVik
         /// </summary>
         [JsonProperty("message")]
         public string Message { get; set; }
+
+        /// <summary>
+        /// For Json.NET, which fills the properties when Deserialize reads a record back.
+        /// </summary>
+        [JsonConstructor]
+        private OrderLogger() { }
 
         /// <summary>
         /// Constructor which takes an IOrder Object
@@ -37,8 +43,6 @@ namespace LanleVik
         {
             // Only id and Reference are kept; a null id prints as empty text in ToString.
             id = o.id;
-            // The JSON key for Reference is "reference " with a trailing space, so readers of the
-            // JSON must match that exact key.
             Reference = o.Reference;
             Message = string.Empty;
         }

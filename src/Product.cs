@@ -81,9 +81,9 @@ namespace LanleVik
     {
         public dbProduct dbProduct = new dbProduct();
         /// <summary>
-        /// CombinationID 0 also counts as a combination; only a negative ID does not.
+        /// Only a combination has a CombinationID; a plain product has 0.
         /// </summary>
-        public bool Combination { get { if (CombinationID >= 0) return true; return false; } }
+        public bool Combination { get { if (CombinationID > 0) return true; return false; } }
         public bool Ean { get { return !string.IsNullOrEmpty(Ean13); } }
         public bool WaitingItem { get { return On_the_Way > 0; } }
         public long? PictureID { get; set; }
