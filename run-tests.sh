@@ -2,5 +2,6 @@
 # Builds and runs every test from a clean checkout: see README.
 source "$(dirname "$0")/scripts/setup.sh"
 fresh_db lanlevik_test
+start_shop 8089
 export LANLEVIK_DB="Server=localhost;User ID=lanlevik;Password=lanlevik;Database=lanlevik_test"
 dotnet test tests/tests.csproj

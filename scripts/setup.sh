@@ -1,10 +1,11 @@
 #!/usr/bin/env bash
 # Sourced by run-tests.sh and run-example.sh: installs what is missing from Debian's packages (as
-# root), starts MariaDB and gives fresh_db, which makes a fresh database from schema.sql.
+# root), starts MariaDB, and gives fresh_db and the stand-ins' starters; what they start stops
+# when the sourcing script ends.
 set -euo pipefail
 cd "$(dirname "${BASH_SOURCE[0]}")/.."
 missing=()
-for package in mono-complete libgdiplus mariadb-server; do
+for package in mono-complete libgdiplus mariadb-server python3; do
     dpkg -s "$package" >/dev/null 2>&1 || missing+=("$package")
 done
 if [ ${#missing[@]} -gt 0 ]; then
@@ -19,4 +20,21 @@ fresh_db() {
     mariadb -e "DROP DATABASE IF EXISTS $1; CREATE DATABASE $1;
         CREATE USER IF NOT EXISTS lanlevik@localhost IDENTIFIED BY 'lanlevik'; GRANT ALL ON $1.* TO lanlevik@localhost;"
     mariadb "$1" < PRIVALIN_DataSource/schema.sql
+}
+
+started=()
+trap 'kill "${started[@]}" 2>/dev/null || true' EXIT
+
+wait_port() {
+    for _ in $(seq 50); do (exec 3<>"/dev/tcp/localhost/$1") 2>/dev/null && return; sleep 0.2; done
+    echo "nothing answers on port $1" >&2; return 1
+}
+
+# start_shop PORT: the shop webservice stand-in, its API key SHOP_KEY and images under SHOP_IMAGES.
+start_shop() {
+    export SHOP_URL="http://localhost:$1/" SHOP_KEY=test-api-key SHOP_IMAGES="$PWD/.run/shop-images"
+    mkdir -p "$SHOP_IMAGES"
+    /usr/bin/python3 stubs/shop/shop.py "$1" "$SHOP_KEY" stubs/shop/carriers.json "$SHOP_IMAGES" 2>>.run/shop.log &
+    started+=($!)
+    wait_port "$1"
 }

@@ -43,12 +43,13 @@ namespace LanleVik
         }
 
         /// <summary>
-        /// Blocks until the response arrives. The stream stays open, as Image.FromStream needs it
-        /// for the image's lifetime.
+        /// Blocks until the whole image has arrived. The image keeps a stream of its own in memory,
+        /// as Image.FromStream needs it for the image's lifetime, and the response is closed, since
+        /// an open one holds one of the few connections allowed to the shop.
         /// </summary>
         public static Image GetImgFrommUrl(string Location)
         {
-            return Image.FromStream(((HttpWebRequest)WebRequest.Create(Location)).GetResponse().GetResponseStream());
+            return Image.FromStream(new MemoryStream(new WebClient().DownloadData(Location)));
         }
     }
 }
