@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "${BASH_SOURCE[0]}")/.."
 missing=()
-for package in mono-complete libgdiplus mariadb-server python3; do
+for package in mono-complete libgdiplus mariadb-server python3 python3-aiosmtpd openssl ca-certificates; do
     dpkg -s "$package" >/dev/null 2>&1 || missing+=("$package")
 done
 if [ ${#missing[@]} -gt 0 ]; then
@@ -37,4 +37,20 @@ start_shop() {
     /usr/bin/python3 stubs/shop/shop.py "$1" "$SHOP_KEY" stubs/shop/carriers.json "$SHOP_IMAGES" 2>>.run/shop.log &
     started+=($!)
     wait_port "$1"
+}
+
+# start_smtp USER PASSWORD: the SMTP stand-in on localhost:587, its messages in MAIL_FOLDER. Its
+# self-signed certificate for localhost joins the machine's trust, which Mono's store follows.
+start_smtp() {
+    export MAIL_FOLDER="$PWD/.run/mail"
+    local certificate=/usr/local/share/ca-certificates/lanlevik-smtp-localhost.crt key=/etc/ssl/private/lanlevik-smtp-localhost.key
+    if [ ! -f "$certificate" ] || [ ! -f "$key" ]; then
+        openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost -addext subjectAltName=DNS:localhost \
+            -keyout "$key" -out "$certificate" 2>/dev/null
+        update-ca-certificates >/dev/null 2>&1
+    fi
+    rm -rf "$MAIL_FOLDER" && mkdir -p "$MAIL_FOLDER"
+    /usr/bin/python3 stubs/smtp/smtp.py "$certificate" "$key" "$1" "$2" "$MAIL_FOLDER" 2>>.run/smtp.log &
+    started+=($!)
+    wait_port 587
 }

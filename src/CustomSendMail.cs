@@ -62,14 +62,11 @@ namespace LanleVik
                 mailMessage.SubjectEncoding = UTF8Encoding.UTF8;
                 mailMessage.To.Add(new MailAddress(ToEmail));
 
-                // STARTTLS on port 587. Credentials is set after UseDefaultCredentials, so the
-                // account's own login replaces the default one; reversing the order would send the
-                // default credentials.
+                // STARTTLS on port 587, with the account's own login.
                 SmtpClient smtp = new SmtpClient
                 {
                     Host = emailSetting.Host,
                     EnableSsl = true,
-                    UseDefaultCredentials = true,
 
                     Credentials = new NetworkCredential
                     {
