@@ -14,7 +14,7 @@ namespace ErrorLogging
     /// </summary>
     public class DLogger
     {
-        public string FilePath { get; set; } = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DLog.log");
+        public string FilePath { get; } = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DLog.log");
 
         public void Write(DLogEventLevel eventLevel, string text)
         {
