@@ -70,8 +70,8 @@ namespace PRIVALIN_DataSource
             {
                 foreach (var name in Regex.Matches(sql, @"@(\w+)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct())
                 {
-                    var source = sources.First(s => s.GetType().GetProperty(name) != null);
-                    cmd.Parameters.AddWithValue("@" + name, source.GetType().GetProperty(name).GetValue(source) ?? DBNull.Value);
+                    var (source, property) = sources.Select(s => (s, s.GetType().GetProperty(name))).First(p => p.Item2 != null);
+                    cmd.Parameters.AddWithValue("@" + name, property.GetValue(source) ?? DBNull.Value);
                 }
                 connection.Open();
                 action(cmd);

@@ -38,7 +38,8 @@ namespace LanleVik.Tests
             red.Price = 25;
             red.Ean13 = "5701234000121";
             Products.UpdateProducts(new List<Product> { red });
-            Assert.Equal((25m, "5701234000121"), (Products.GetProduct(10, 7).Price, Products.GetProduct(10, 7).Ean13));
+            var stored = Products.GetProduct(10, 7);
+            Assert.Equal((25m, "5701234000121"), (stored.Price, stored.Ean13));
             Assert.Equal(20m, Products.GetProduct(10).Price);
         }
 
