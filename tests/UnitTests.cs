@@ -40,6 +40,7 @@ namespace LanleVik.Tests
             product.GenerateBarcode();
             Assert.Equal("1234567890074", product.Ean13);
             Assert.Equal("bla-kop-2", new Product { Name = "Blå Kop 2!" }.GetRewritelink());
+            Assert.Equal("aero-skal", new Product { Name = "Ærø Skål" }.GetRewritelink());
         }
 
         [Fact]
