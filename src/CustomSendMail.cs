@@ -63,7 +63,7 @@ namespace LanleVik
                 mailMessage.To.Add(new MailAddress(ToEmail));
 
                 // STARTTLS on port 587, with the account's own login.
-                SmtpClient smtp = new SmtpClient
+                using (SmtpClient smtp = new SmtpClient
                 {
                     Host = emailSetting.Host,
                     EnableSsl = true,
@@ -75,10 +75,11 @@ namespace LanleVik
                     },
 
                     Port = 587
-                };
-
-                // Send failures throw SmtpException to the caller; nothing here catches them.
-                smtp.Send(mailMessage);
+                })
+                {
+                    // Send failures throw SmtpException to the caller; nothing here catches them.
+                    smtp.Send(mailMessage);
+                }
             }
         }
     }

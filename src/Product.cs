@@ -109,7 +109,7 @@ namespace LanleVik
                                     }) ?? new List<long>();
             }
         }
-        public List<string> LinkStr { get { return Links.Select(l => $"{l.Key}: {l.Value}").ToList(); } }
+        public List<string> LinkStr { get { return Links?.Select(l => $"{l.Key}: {l.Value}").ToList() ?? new List<string>(); } }
 
         public override IProduct CreateNew()
         {

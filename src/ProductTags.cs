@@ -38,12 +38,12 @@ namespace LanleVik
         }
 
         /// <summary>
-        /// Rebuilds TagsList from the ';'-separated Tags; blank text gives an empty list. Each name
-        /// is looked up in the data layer as split, untrimmed.
+        /// Rebuilds TagsList from the ';'-separated Tags; null or blank text gives an empty list.
+        /// Each name is looked up in the data layer as split, untrimmed.
         /// </summary>
         public void CheckTags()
         {
-            if (string.IsNullOrEmpty(this.Tags.Trim()))
+            if (string.IsNullOrEmpty(this.Tags?.Trim()))
             {
                 this.TagsList = new List<ITag>();
                 return;

@@ -133,8 +133,8 @@ namespace LanleVik
                 Comment = serializeObj.Comment;
                 SupplierLink = serializeObj.SupplierLink;
                 // Without stored links, one entry is built from SupplierLink: key 1 if it contains
-                // "efuma", otherwise 2.
-                Links = (serializeObj.Links != null && serializeObj.Links.Count >= 1) ? serializeObj.Links : new Dictionary<int, string> { { (serializeObj.SupplierLink.Contains("efuma")) ? 1 : 2, serializeObj.SupplierLink } };
+                // "efuma", otherwise 2 (also when SupplierLink is null).
+                Links = (serializeObj.Links != null && serializeObj.Links.Count >= 1) ? serializeObj.Links : new Dictionary<int, string> { { (serializeObj.SupplierLink?.Contains("efuma") == true) ? 1 : 2, serializeObj.SupplierLink } };
             }
         }
 

@@ -101,6 +101,8 @@ namespace LanleVik.Tests
             Assert.Equal(("A1", 2, "http://efuma/1"), (item.Stock_location, item.On_the_Way, item.Links[1]));
             item.SerializedObject = "{\"SupplierLink\":\"http://other/1\"}";
             Assert.Equal("http://other/1", item.Links[2]);
+            item.SerializedObject = "{\"Stock_location\":\"C3\"}";
+            Assert.Equal(("C3", null), (item.Stock_location, item.SupplierLink));
             var copy = new StockItem { SerializedObject = item.SerializedObject };
             Assert.Equal(item.SerializedObject, copy.SerializedObject);
             copy.SerializedObject = "";

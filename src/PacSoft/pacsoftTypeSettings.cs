@@ -24,8 +24,6 @@ namespace LanleVik.PacSoft
         /// </summary>
         public static List<PacSoftTypeSettings> FetchCarierFromSite(bool onlyActive = true)
         {
-            var client = new HttpClient();
-
             var endpoint = GlobalClass.ShopURL + "api/carriers?output_format=JSON&display=full&filter[deleted]=[0]" + (onlyActive ? "&filter[active]=[1]" : "");
             GlobalExtensions.CreateLog(ErrorLogging.DLog.Logger, ErrorLogging.DLogEventLevel.Information, $"Prestashop content: {endpoint}");
 
@@ -48,6 +46,7 @@ namespace LanleVik.PacSoft
             };
             // Blocks on .Result instead of awaiting, so the method stays synchronous for its
             // callers.
+            using (var client = new HttpClient())
             using (var resultat = client.SendAsync(httpRequest))
             {
                 using (var response = resultat.Result)
