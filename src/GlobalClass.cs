@@ -35,14 +35,14 @@ namespace LanleVik
         /// ShipMondoInfo is a struct: the getter returns a copy, so assign a whole new value to
         /// change any field.
         /// </summary>
-        private static ShipMondoInfo bd = new ShipMondoInfo();
+        private static ShipMondoInfo shipMondo = new ShipMondoInfo();
 
         public static ShipMondoInfo ShipMondo
         {
-            get { return bd; }
+            get { return shipMondo; }
             set
             {
-                bd = value;
+                shipMondo = value;
             }
         }
 
