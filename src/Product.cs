@@ -27,22 +27,20 @@ namespace LanleVik
             string SerialNumber = $"{GlobalClass.BarcodePrefix}{p.id.ToString("D4")}{code2}";
 
             int iSum = 0;
-            int iDigit = 0;
 
             // Weights run from the rightmost digit: 3, 1, 3, and so on.
-            var Ls = SerialNumber.ToCharArray().Select(x => (int)char.GetNumericValue(x)).Reverse().ToList();
+            var digits = SerialNumber.ToCharArray().Select(x => (int)char.GetNumericValue(x)).Reverse().ToList();
             int position = 0;
 
-            Ls.ForEach(i =>
+            digits.ForEach(digit =>
             {
-                iDigit = i;
                 if (position++ % 2 == 0)
                 {
-                    iSum += (iDigit * 3);
+                    iSum += (digit * 3);
                 }
                 else
                 {
-                    iSum += iDigit;
+                    iSum += digit;
                 }
             });
 

@@ -159,7 +159,6 @@ namespace LanleVik.PacSoft
             XmlTextWriter xmlWriter = new XmlTextWriter(memoryStream, encoding);
             xmlWriter.Formatting = Formatting.Indented;
             xmlSerializer.Serialize(xmlWriter, objectToSerialize, ns);
-            memoryStream = (MemoryStream)xmlWriter.BaseStream;
             // Decoding with the same encoding used for writing keeps the text the same as the XML
             // declaration claims.
             return encoding.GetString(memoryStream.ToArray());
